@@ -1,0 +1,34 @@
+/*
+ * XORs every character of a string with an integer key and returns the new string, but only when
+ * the caller is in this same assembly; any other caller gets null.
+ */
+using Serenity.Services;
+using System.Linq;
+using System.Reflection;
+using System.Security.Cryptography;
+using System.Text;
+
+internal class Module1
+{
+    public static string SERT(string text, int key)
+    {
+        if (Assembly.GetExecutingAssembly().FullName == Assembly.GetCallingAssembly().FullName)
+        {
+        
+            {
+                StringBuilder result = new StringBuilder();
+                string input = text;
+                for(int i = 0;i < input.Length; i++)
+                {
+                    char c = input[i];
+                    // c ^ key is an int, and the cast to char keeps only its low 16 bits, so
+                    // higher key bits have no effect.
+                    result.Append((char)(c ^ key));
+                }
+                return result.ToString();
+            }
+        }
+
+        return null;
+    }
+}
