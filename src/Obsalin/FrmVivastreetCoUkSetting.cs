@@ -202,7 +202,7 @@ namespace Obsalin
                     string prefix = StringHelper.GetBetween(PhoneFormat.Text, "[", "code");
                     if (!string.IsNullOrEmpty(FilterPhoneInitial.Text))
                     {
-                        var txts = FilterPhoneInitial.Text.Split(",", StringSplitOptions.None);
+                        var txts = FilterPhoneInitial.Text.Split(new[] { "," }, StringSplitOptions.None);
                         List<string> list = new List<string>();
                         foreach (string s in txts)
                         {
