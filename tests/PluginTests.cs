@@ -111,6 +111,12 @@ public class PluginTests : IClassFixture<Site>
         var cfg = Session.Cfg;
         cfg.FilterUrls = "/ad/9";
         string loaded = null, reset = null, info = null;
+        var refused = (DialogResult.OK, 1);
+        void CloseError(object sender, EventArgs e)
+        {
+            Application.Idle -= CloseError;
+            Application.OpenForms.Cast<Form>().Last().Close();
+        }
         void OnIdle(object sender, EventArgs e)
         {
             var dialog = Application.OpenForms.OfType<FrmVivastreetCoUkSetting>().SingleOrDefault();
@@ -124,6 +130,11 @@ public class PluginTests : IClassFixture<Site>
             info = field("FilterPhoneInitialInfo").Text;
             field("IntervalListMin").Text = field("IntervalDetailMax").Text = "";
             field("FilterUrls").Text = "/ad/1;/ad/2;";
+            field("IntervalListMax").Text = "x";
+            Application.Idle += CloseError;
+            Find<Button>(dialog, "btnOK").PerformClick();
+            refused = (dialog.DialogResult, cfg.IntervalListMin);
+            field("IntervalListMax").Text = "90";
             Find<Button>(dialog, "btnOK").PerformClick();
         }
         Application.Idle += OnIdle;
@@ -132,6 +143,7 @@ public class PluginTests : IClassFixture<Site>
         Plugin.PluginForm().Close();
         Assert.Equal(("/ad/9", "5"), (loaded, reset));
         Assert.StartsWith("7) ｜ 20)", info);
+        Assert.Equal((DialogResult.None, 0), refused);
         Assert.Equal((60, 10, "/ad/1;/ad/2", "7,20"), (cfg.IntervalListMin, cfg.IntervalDetailMax, cfg.FilterUrls, cfg.FilterPhoneInitial));
     }
 }

@@ -131,6 +131,8 @@ namespace Obsalin
                     }
                 }
                 fn = 3;
+                // every interval must convert before any setting is stored
+                foreach (var box in new[] { IntervalListMin, IntervalListMax, IntervalNextPageMin, IntervalNextPageMax, IntervalDetailMin, IntervalDetailMax }) Convert.ToInt32(box.Text);
                 Session.Cfg.IsSaveOnlyHasPhone = IsSaveOnlyHasPhone.Checked;
                 Session.Cfg.IntervalListMin = Convert.ToInt32(IntervalListMin.Text);
                 Session.Cfg.IntervalListMax = Convert.ToInt32(IntervalListMax.Text);
@@ -139,11 +141,13 @@ namespace Obsalin
                 Session.Cfg.IntervalDetailMin = Convert.ToInt32(IntervalDetailMin.Text);
                 Session.Cfg.IntervalDetailMax = Convert.ToInt32(IntervalDetailMax.Text);
                 Session.Cfg.FilterUrls = FilterUrls.Text;
-                Session.LastUpdate = DateTime.Now;
+                Session.LastUpdate = DateTime.UtcNow;
             }
             catch (Exception ex)
             {
                 App.Debug(string.Format("頁期{0}無配置{1}", fn, ex.Message));
+                DialogResult = DialogResult.None;
+                MessageBox.Show(this, ex.Message, Text);
             }
         }
         private void FilterPhoneInitial_TextChanged(object sender, EventArgs e)
@@ -179,7 +183,7 @@ namespace Obsalin
             LblOptions.Text = ct.Options;
             IsSaveOnlyHasPhone.Text = ct.IsSaveOnlyHasPhone;
             LblInterval.Text = ct.Interval;
-            LblIntervalList.Text = ct.GetDetail;
+            LblIntervalList.Text = ct.GetList;
             LblIntervalNextPage.Text = ct.NextPage;
             LblIntervalDetail.Text = ct.GetDetail;
             LblSecond1.Text = ct.Seconds;
@@ -194,7 +198,7 @@ namespace Obsalin
             string v = "";
             try
             {
-                FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("，", "");
+                FilterPhoneInitial.Text = FilterPhoneInitial.Text.Replace("，", ",");
                 Session.Cfg.FilterPhoneInitial = FilterPhoneInitial.Text;
                 if (!string.IsNullOrEmpty(PhoneFormat.Text)
                     && !string.IsNullOrEmpty(FilterPhoneInitial.Text))
