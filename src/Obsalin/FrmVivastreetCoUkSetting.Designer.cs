@@ -57,7 +57,7 @@ namespace Obsalin
             Tab1.BringToFront();
             ClientSize = new Size(460, 420);
 
-            Load += FrmInstagramSetting_Load;
+            Load += FrmVivastreetCoUkSetting_Load;
             PhoneFormat.SelectedIndexChanged += PhoneFormat_SelectedIndexChanged;
             FilterPhoneInitial.TextChanged += FilterPhoneInitial_TextChanged;
             IsSaveOnlyHasPhone.CheckedChanged += IsSaveOnlyHasPhone_CheckedChanged;

@@ -75,7 +75,7 @@ namespace Obsalin
             Session.Cfg.PhoneFormat = PhoneFormat.Text;
             if (SdhInit) SetFilterPhoneInitial();
         }
-        private void FrmInstagramSetting_Load(object sender, EventArgs e)
+        private void FrmVivastreetCoUkSetting_Load(object sender, EventArgs e)
         {
             SetCfg(Session.Cfg);
             SdhInit = true;
