@@ -25,17 +25,17 @@ namespace Obsalin
             LblInterval = new UILabel { Name = "LblInterval", Left = 10, Top = 175 };
             LblIntervalList = new UILabel { Name = "LblIntervalList", Left = 20, Top = 205 };
             IntervalListMin = new UITextBox { Name = "IntervalListMin", Left = 130, Top = 205, Width = 50 };
-            uiLabel11 = new UILabel { Name = "uiLabel11", Text = "~", Left = 185, Top = 205, Width = 15 };
+            LblRange1 = new UILabel { Name = "LblRange1", Text = "~", Left = 185, Top = 205, Width = 15 };
             IntervalListMax = new UITextBox { Name = "IntervalListMax", Left = 205, Top = 205, Width = 50 };
             LblSecond1 = new UILabel { Name = "LblSecond1", Left = 260, Top = 205 };
             LblIntervalNextPage = new UILabel { Name = "LblIntervalNextPage", Left = 20, Top = 235 };
             IntervalNextPageMin = new UITextBox { Name = "IntervalNextPageMin", Left = 130, Top = 235, Width = 50 };
-            uiLabel7 = new UILabel { Name = "uiLabel7", Text = "~", Left = 185, Top = 235, Width = 15 };
+            LblRange2 = new UILabel { Name = "LblRange2", Text = "~", Left = 185, Top = 235, Width = 15 };
             IntervalNextPageMax = new UITextBox { Name = "IntervalNextPageMax", Left = 205, Top = 235, Width = 50 };
             LblSecond2 = new UILabel { Name = "LblSecond2", Left = 260, Top = 235 };
             LblIntervalDetail = new UILabel { Name = "LblIntervalDetail", Left = 20, Top = 265 };
             IntervalDetailMin = new UITextBox { Name = "IntervalDetailMin", Left = 130, Top = 265, Width = 50 };
-            uiLabel1 = new UILabel { Name = "uiLabel1", Text = "~", Left = 185, Top = 265, Width = 15 };
+            LblRange3 = new UILabel { Name = "LblRange3", Text = "~", Left = 185, Top = 265, Width = 15 };
             IntervalDetailMax = new UITextBox { Name = "IntervalDetailMax", Left = 205, Top = 265, Width = 50 };
             LblSecond3 = new UILabel { Name = "LblSecond3", Left = 260, Top = 265 };
             BtnReset = new UISymbolButton { Name = "BtnReset", Left = 20, Top = 305, Width = 150 };
@@ -49,8 +49,8 @@ namespace Obsalin
             FilterUrls = new UITextBox { Name = "FilterUrls", Left = 10, Top = 135, Size = new Size(420, 150), Multiline = true };
 
             TabOptions.Controls.AddRange(new Control[] { LblLogin, LblUsername, Username, LblPassword, Password, LblOptions, IsSaveOnlyHasPhone, LblInterval,
-                LblIntervalList, IntervalListMin, uiLabel11, IntervalListMax, LblSecond1, LblIntervalNextPage, IntervalNextPageMin, uiLabel7, IntervalNextPageMax, LblSecond2,
-                LblIntervalDetail, IntervalDetailMin, uiLabel1, IntervalDetailMax, LblSecond3, BtnReset });
+                LblIntervalList, IntervalListMin, LblRange1, IntervalListMax, LblSecond1, LblIntervalNextPage, IntervalNextPageMin, LblRange2, IntervalNextPageMax, LblSecond2,
+                LblIntervalDetail, IntervalDetailMin, LblRange3, IntervalDetailMax, LblSecond3, BtnReset });
             TabFilters.Controls.AddRange(new Control[] { LblPhoneFormat, PhoneFormat, LblFilterPhoneInitial, FilterPhoneInitial, FilterPhoneInitialInfo, LblFilterUrls, FilterUrls });
             Tab1.TabPages.AddRange(new[] { TabOptions, TabFilters });
             Controls.Add(Tab1);
