@@ -2,10 +2,7 @@
  * XORs every character of a string with an integer key and returns the new string, but only when
  * the caller is in this same assembly; any other caller gets null.
  */
-using Serenity.Services;
-using System.Linq;
 using System.Reflection;
-using System.Security.Cryptography;
 using System.Text;
 
 internal class Module1

@@ -1,7 +1,3 @@
-using Obsalin.Shared;
-using Newtonsoft.Json;
-using System.Windows.Forms;
-
 namespace Obsalin
 {
     public class AppSettings
