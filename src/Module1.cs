@@ -11,19 +11,15 @@ internal class Module1
     {
         if (Assembly.GetExecutingAssembly().FullName == Assembly.GetCallingAssembly().FullName)
         {
-        
+            StringBuilder result = new StringBuilder();
+            for(int i = 0;i < text.Length; i++)
             {
-                StringBuilder result = new StringBuilder();
-                string input = text;
-                for(int i = 0;i < input.Length; i++)
-                {
-                    char c = input[i];
-                    // c ^ key is an int, and the cast to char keeps only its low 16 bits, so
-                    // higher key bits have no effect.
-                    result.Append((char)(c ^ key));
-                }
-                return result.ToString();
+                char c = text[i];
+                // c ^ key is an int, and the cast to char keeps only its low 16 bits, so
+                // higher key bits have no effect.
+                result.Append((char)(c ^ key));
             }
+            return result.ToString();
         }
 
         return null;

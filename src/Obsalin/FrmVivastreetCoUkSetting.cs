@@ -218,7 +218,7 @@ namespace Obsalin
             }
             catch (Exception ex)
             {
-                App.Debug("" + ex.Message);
+                App.Debug(ex.Message);
             }
             FilterPhoneInitialInfo.Text = v + " 識別碼" + BaseConfig<CT>.Current.PhoneInitial;
         }
