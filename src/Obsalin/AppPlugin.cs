@@ -31,7 +31,7 @@ namespace Obsalin
         public FrmTemplate PluginForm() => FrmTemplate;
 
         /// <summary>
-        /// There is no await, so FrmPlugin.Start runs synchronously before the task completes.
+        /// FrmPlugin.Start is not awaited: the task completes when the run first waits, and the run goes on.
         /// </summary>
         public async Task Start()
         {
